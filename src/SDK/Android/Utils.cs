@@ -1,0 +1,16 @@
+namespace SDK.Android
+{
+    /// <summary>
+    /// Fully qualified Java class names looked up through JNI. Each must exactly match a class in
+    /// the built app, or the lookup fails at runtime.
+    /// </summary>
+    class Utils
+    {
+        public const string SDKClassName = "a.a.B";
+        public const string AdsClassName = "a.a.AdConfig";
+        public const string AdsListenerClassName = "a.a.AdsListener";
+        public const string SDKListenerClassName = "a.a.RequestListener";
+        public const string AdSettingClassName = "com.facebook.ads.AdSettings";
+        public const string UnityActivityClassName = "com.unity3d.player.UnityPlayer";
+    }
+}
