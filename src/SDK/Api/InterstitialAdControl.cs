@@ -84,6 +84,7 @@ namespace SDK.Api
         /// <param name="str">Parameter.</param>
         public void showTest(string str)
         {
+            client.showTest(str);
         }
 
         /// <summary>

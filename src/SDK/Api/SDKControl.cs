@@ -55,6 +55,7 @@ namespace SDK.Api
         /// <param name="str">String.</param>
         public void showTest(string str)
         {
+            client.showTest(str);
         }
     }
 }
