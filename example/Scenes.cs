@@ -167,12 +167,13 @@ public static class Scenes
 
 	/// <summary>
 	/// The contact of self's box with other's, as Unity reports it: two points on the face where
-	/// they meet, at one height for a floor or ceiling, at one x for a side. Landing on a floor
-	/// stops the fall, which is Unity's part.
+	/// they meet, at one height for a floor or ceiling, at one x for a side. Landing on a floor or
+	/// running into a side stops self there, which is Unity's part.
 	/// </summary>
 	public static Collision2D Contact (GameObject self, GameObject other)
 	{
 		Collider2D a = self.GetComponent<Collider2D> (), b = other.GetComponent<Collider2D> ();
+		var body = self.GetComponent<Rigidbody2D> ();
 		float x0 = Math.Max (a.min.x, b.min.x), x1 = Math.Min (a.max.x, b.max.x);
 		float y0 = Math.Max (a.min.y, b.min.y), y1 = Math.Min (a.max.y, b.max.y);
 		ContactPoint2D[] points;
@@ -180,14 +181,18 @@ public static class Scenes
 			bool below = b.max.y <= a.max.y;
 			float y = below ? b.max.y : b.min.y;
 			points = new[] { new ContactPoint2D { point = new Vector2 (x0, y) }, new ContactPoint2D { point = new Vector2 (x1, y) } };
-			var body = self.GetComponent<Rigidbody2D> ();
 			if (below && body != null) {
 				self.transform.position += new Vector3 (0, y - a.min.y);
 				body.velocity = new Vector2 (body.velocity.x, 0);
 			}
 		} else {
-			float x = b.max.x <= a.max.x ? b.max.x : b.min.x;
+			bool left = b.max.x <= a.max.x;
+			float x = left ? b.max.x : b.min.x;
 			points = new[] { new ContactPoint2D { point = new Vector2 (x, y0) }, new ContactPoint2D { point = new Vector2 (x, y1) } };
+			if (body != null && (left ? body.velocity.x < 0 : body.velocity.x > 0)) {
+				self.transform.position += new Vector3 (left ? x - a.min.x : x - a.max.x, 0);
+				body.velocity = new Vector2 (0, body.velocity.y);
+			}
 		}
 		return new Collision2D { gameObject = other, contacts = points };
 	}
