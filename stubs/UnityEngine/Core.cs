@@ -99,7 +99,7 @@ namespace UnityEngine
 		public static float timeScale = 1, deltaTime;
 	}
 
-	public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { Space, Escape, UpArrow, RightArrow, LeftArrow }
 
 	public static class Input
 	{
@@ -262,8 +262,6 @@ namespace UnityEngine
 
 		public string error { get; private set; }
 
-		public string text { get; private set; }
-
 		public WWW (string url)
 		{
 			request = Fetch (url);
@@ -272,7 +270,7 @@ namespace UnityEngine
 		async System.Threading.Tasks.Task Fetch (string url)
 		{
 			try {
-				text = await client.GetStringAsync (url);
+				await client.GetStringAsync (url);
 			} catch (Exception e) {
 				error = e.Message;
 			}
