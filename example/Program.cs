@@ -7,6 +7,7 @@ using UnityEngine;
 /// argument, or from standard input:
 ///   press KEY | release KEY       a key of UnityEngine.KeyCode (RightArrow, Space, Escape ...)
 ///   frames N                      runs N frames of 1/60 s
+///   load SCENE                    loads a scene at once, as opening it in the editor would
 ///   send OBJECT MESSAGE [ARG]     a message to the named object; ARG is a number or another
 ///                                 object, passed as a contact (OnCollision...) or its collider
 /// Lines starting with # are comments. It stops when the game quits.
@@ -27,7 +28,8 @@ public static class Program
 			Console.WriteLine ("> " + line.Trim ());
 			try {
 				Run (word);
-			} catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+			} catch (Exception e) {
+				// As in Unity, a script's exception is logged and the game goes on.
 				Console.WriteLine ("? " + e.Message);
 			}
 		}
@@ -47,6 +49,9 @@ public static class Program
 				Engine.Step ();
 			}
 			break;
+		case "load":
+			Engine.Load (word [1]);
+			break;
 		case "send":
 			GameObject target = Engine.Find (word [1]) ?? throw new ArgumentException ("no active object " + word [1]);
 			object arg = null;
@@ -58,6 +63,7 @@ public static class Program
 					arg = word [2].StartsWith ("OnCollision") ? Scenes.Contact (target, other) : (object)other.GetComponent<Collider2D> ();
 				}
 			}
+			Engine.StartPending ();
 			if (!target.SendMessage (word [2], arg)) {
 				Console.WriteLine ("? no receiver for " + word [2]);
 			}

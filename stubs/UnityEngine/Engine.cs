@@ -90,6 +90,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// Runs Start on each active behaviour that has not started. A frame does this first, and
+		/// so does the host before it hands in an event, as Unity's events come after Start.
+		/// </summary>
+		public static void StartPending ()
+		{
+			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => !b.started && Alive (b))) {
+				b.started = true;
+				b.Call ("Start");
+			}
+		}
+
+		/// <summary>
 		/// One frame: Start, Update, rigidbodies, timers, coroutines, posted callbacks, then a
 		/// requested scene load.
 		/// </summary>
@@ -99,10 +111,7 @@ namespace UnityEngine
 			List<Action> callbacks = posted;
 			posted = new List<Action> ();
 			Coroutine[] running = routines.ToArray ();
-			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => !b.started && Alive (b))) {
-				b.started = true;
-				b.Call ("Start");
-			}
+			StartPending ();
 			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => b.started)) {
 				if (Alive (b)) {
 					b.Call ("Update");

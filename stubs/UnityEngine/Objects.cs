@@ -33,8 +33,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad (Object target)
 		{
-			GameObject go = target as GameObject ?? ((Component)target).gameObject;
-			go.kept = true;
+			((GameObject)target).kept = true;
 		}
 
 		public static bool operator == (Object a, Object b)
@@ -46,11 +45,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b)
 		{
 			return !(a == b);
-		}
-
-		public static implicit operator bool (Object o)
-		{
-			return o != null;
 		}
 
 		public override bool Equals (object o)
