@@ -64,23 +64,25 @@ public class LevelTests : GameTest
 
 		Player.transform.position = new Vector2 (-2.2f, 0);
 		Tap (KeyCode.LeftArrow);
-		Touch ("Player", "Wall", "OnCollisionStay2D");
-		Frames (10);
-		Assert.Equal (-2.2f, Player.transform.position.x, 3);
-		Touch ("Player", "Wall", "OnCollisionExit2D");
-		Frames (10);
-		Assert.True (Player.transform.position.x < -2.3f);
+		StaysAtTheWallUntilItLeaves ("Player");
 
-		var enemy = Get<Enemy1Control> ("Enemy2");
 		Send ("Enemy2", "OnBecameVisible");
-		enemy.transform.position = new Vector2 (-2.2f, 0);
+		Find ("Enemy2").transform.position = new Vector2 (-2.2f, 0);
 		Player.transform.position = new Vector2 (-3.5f, 2);
-		Touch ("Enemy2", "Wall", "OnCollisionStay2D");
+		StaysAtTheWallUntilItLeaves ("Enemy2");
+	}
+
+	/// <summary>
+	/// Runs left against the wall's right face at -2.5, then leaves it.
+	/// </summary>
+	static void StaysAtTheWallUntilItLeaves (string name)
+	{
+		Touch (name, "Wall", "OnCollisionStay2D");
 		Frames (10);
-		Assert.Equal (-2.2f, enemy.transform.position.x, 3);
-		Touch ("Enemy2", "Wall", "OnCollisionExit2D");
+		Assert.Equal (-2.2f, Find (name).transform.position.x, 3);
+		Touch (name, "Wall", "OnCollisionExit2D");
 		Frames (10);
-		Assert.True (enemy.transform.position.x < -2.3f);
+		Assert.True (Find (name).transform.position.x < -2.3f);
 	}
 
 	[Fact]
