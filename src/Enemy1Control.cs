@@ -208,10 +208,10 @@ public class Enemy1Control : EnemyControl
     {
         if (enemyState != EnemyControl.EnemyState.die && _isActive)
         {
-            // Two contacts with equal x mean a vertical face. Movement stops only when that wall
-            // lies on the side the enemy is moving toward, and the wall is remembered in
-            // stayGround.
-            if ((col.contacts[0].point.x == col.contacts[1].point.x) && enemyState == EnemyControl.EnemyState.run)
+            // Two contacts with equal x mean a vertical face; a single contact is no wall. Movement
+            // stops only when that wall lies on the side the enemy is moving toward, and the wall
+            // is remembered in stayGround.
+            if (col.contacts.Length > 1 && (col.contacts[0].point.x == col.contacts[1].point.x) && enemyState == EnemyControl.EnemyState.run)
             {
                 PosGround = col.contacts[0].point.x;
                 if (PosGround < transform.position.x)
@@ -260,9 +260,9 @@ public class Enemy1Control : EnemyControl
 	void OnCollisionEnter2D(Collision2D col) {
 		if (enemyState != EnemyControl.EnemyState.die && _isActive && col.gameObject.tag=="ground")
         {
-            // Equal contact y means landing on a flat top. That ends the jump and restarts the
-            // chase. Equal x means hitting a wall on entry.
-            if(col.contacts[0].point.y == col.contacts[1].point.y){
+            // A single contact, or equal contact y, means landing on a flat top. That ends the jump
+            // and restarts the chase. Equal x means hitting a wall on entry.
+            if(col.contacts.Length < 2 || col.contacts[0].point.y == col.contacts[1].point.y){
                 RunToPlay();
 				isJump=false;
             }else if (col.contacts[0].point.x == col.contacts[1].point.x)

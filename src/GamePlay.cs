@@ -113,13 +113,13 @@ public class GamePlay : MonoBehaviour
 
 	public void HandleAdError(object sender, AdListenerEventAgr args)
 	{
-        // Each branch acts only when its ad had loaded, which means a show failed. The game_over
-        // branch reloads so the next attempt has an ad ready.
-        if (args.param == "back_to_menu" && isLoadedBackToMenu)
+        // A failed load or show of back_to_menu goes on to the menu. The game_over branch reloads
+        // so the next attempt has an ad ready.
+        if (args.param == "back_to_menu")
 		{
             Application.LoadLevel("demo");
 		}
-        else if (args.param == "game_over" && isLoadedGameOver)
+        else if (args.param == "game_over")
         {
             interAdControl.showTest("Show popup Game Over");
             interAdControl.loadAds("game_over");

@@ -74,6 +74,15 @@ public class AdTests : GameTest
 		Frames (1);
 		Assert.Equal ("demo", Application.loadedLevelName);
 		Open ("game");
+		var game = Get<GamePlay> ("Game");
+		Send ("Game", "loadAdsTH3");
+		game.HandleAdError (null, new AdListenerEventAgr { param = "game_over", error = "no fill" });
+		Assert.Equal (3, Count ("toast Show popup Game Over"));
+		Send ("Game", "loadAdsTH2");
+		game.HandleAdError (null, new AdListenerEventAgr { param = "back_to_menu", error = "no fill" });
+		Frames (1);
+		Assert.Equal ("demo", Application.loadedLevelName);
+		Open ("game");
 		Tap (KeyCode.Escape);
 		Assert.True (Said ("banner hidden"));
 		Assert.Equal ("demo", Application.loadedLevelName);

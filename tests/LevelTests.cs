@@ -304,6 +304,10 @@ public class LevelTests : GameTest
 		Frames (1);
 		Send ("Enemy1", "OnTriggerStay2D", Get<Collider2D> ("JumpPoint"));
 		Assert.Equal (4, Get<Enemy1Control> ("Enemy1")._rig.velocity.y);
+		var corner = new Collision2D { gameObject = Find ("Ground"), contacts = new[] { new ContactPoint2D () } };
+		Send ("Enemy1", "OnCollisionStay2D", corner);
+		Send ("Enemy1", "OnCollisionEnter2D", corner);
+		Assert.Equal ("run", Get<Enemy1Control> ("Enemy1")._ani.state);
 		Send ("Enemy2", "OnTriggerStay2D", Get<Collider2D> ("JumpPoint"));
 		Assert.Equal (0, Get<Enemy1Control> ("Enemy2")._rig.velocity.y);
 	}
