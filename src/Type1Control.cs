@@ -30,7 +30,7 @@ public class Type1Control : MonoBehaviour {
         for (int i = 0; i < ObjProfile.Length;i++ )
         {
             GameObject _go = (GameObject)Instantiate(ObjMore);
-            _go.GetComponent<itemMoreGame>().init(ObjProfile[i]._package, ObjProfile[i]._sprite, sizeObj, new Vector2(_rect.sizeDelta.x / 2, -_rectContent.sizeDelta.y + (((float)i + 0.5f) * sizeObj.y + i * distanceObj.y + 50)), _rectContent.transform);
+            _go.GetComponent<itemMoreGame>().init(ObjProfile[i]._package, ObjProfile[i]._sprite, sizeObj, new Vector2(_rect.sizeDelta.x / 2, -_rectContent.sizeDelta.y + ((i + 0.5f) * sizeObj.y + i * distanceObj.y + 50)), _rectContent.transform);
         }
 	}
 }

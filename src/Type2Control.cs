@@ -34,7 +34,7 @@ public class Type2Control : MonoBehaviour {
         for (int i = 0; i < ObjProfile.Length; i++)
         {
             GameObject _go = (GameObject)Instantiate(ObjMore);
-            _go.GetComponent<itemMoreGame>().init(ObjProfile[i]._package, ObjProfile[i]._sprite, sizeObj, new Vector2(_rectContent.sizeDelta.x - (((float)i + 0.5f) * sizeObj.x + i * distanceObj.x + 50), -_rect.sizeDelta.y / 2), _rectContent.transform);
+            _go.GetComponent<itemMoreGame>().init(ObjProfile[i]._package, ObjProfile[i]._sprite, sizeObj, new Vector2(_rectContent.sizeDelta.x - ((i + 0.5f) * sizeObj.x + i * distanceObj.x + 50), -_rect.sizeDelta.y / 2), _rectContent.transform);
         }
     }
 }
