@@ -13,7 +13,7 @@ public class Enemy1Control : EnemyControl
     int directioonMove;
     public float SpeedMove;
     public float distanceAttack=0.4f;
-    bool acpectAttack;
+    bool acceptAttack;
     bool isRunIEAttack;
     int counthit;
     // Use this for initialization
@@ -56,7 +56,7 @@ public class Enemy1Control : EnemyControl
                     if (Mathf.Abs(transform.position.x - PlayerControl.Instance.transform.position.x) < distanceAttack&&!isJump)
                     {
                         _rig.velocity = new Vector2(0, _rig.velocity.y);
-                        if (acpectAttack)
+                        if (acceptAttack)
                         {
                             Attack();
                         }
@@ -119,7 +119,7 @@ public class Enemy1Control : EnemyControl
                 {
                     _ani.Play("attack", 0, 0);
                     enemyState = EnemyControl.EnemyState.attack;
-                    acpectAttack = false;
+                    acceptAttack = false;
                 }
                 else {
                     RunToPlay();
@@ -148,10 +148,10 @@ public class Enemy1Control : EnemyControl
 
     IEnumerator RunAccept() {
         isRunIEAttack = true;
-        // The random 0.01–0.4 s wait runs before acpectAttack is set, so an attack never starts on
+        // The random 0.01–0.4 s wait runs before acceptAttack is set, so an attack never starts on
         // the same frame the enemy stops.
         yield  return  new WaitForSeconds(UnityEngine.Random.Range(0.01f, 0.4f));
-        acpectAttack = true;
+        acceptAttack = true;
         isRunIEAttack = false;
         Attack();
     }
